@@ -58,7 +58,7 @@ thapa = true;
     }
 
  
- public void OnCollisonExit(Collision other)
+ public void OnCollisionExit(Collision other)
  {
  isgrounded = false;
  }

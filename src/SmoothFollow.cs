@@ -3,7 +3,7 @@ using Boo.Lang.Runtime;
 using UnityEngine;
 [Serializable]
 [AddComponentMenu("Camera-Control/Smooth Follow")]
-public class SmoothFollow01 : MonoBehaviour
+public class SmoothFollow : MonoBehaviour
     {
         [NonSerialized]
         public static Transform target;
@@ -13,7 +13,7 @@ public class SmoothFollow01 : MonoBehaviour
         [NonSerialized]
         public static float distance = 10f;
         private float mango;
-        public SmoothFollow01() {
+        public SmoothFollow() {
             height = 5f;
             heightDamping = 2;
             rotationDamping = 3;

@@ -80,6 +80,7 @@ public static class Scenes
         controller.ball_pre = ball;
         controller.danda = stick;
         controller.banda = Make("banda", new Vector3(2.5f, -3.35f, 6.5f), false, typeof(banda));
+        controller.banda.transform.localEulerAngles = new Vector3(0, 211, 0);
         controller.samaan = Make("samaan");
         controller.flag_tar = controller.samaan.transform;
         controller.samanLocationArray = flags;

@@ -34,14 +34,16 @@ namespace UnityEngine
         static string lastLine;
         static int repeats;
 
+        // Every line is kept in log; on the console a line repeated frame after frame is collapsed.
         public static void Print(string line)
         {
+            log.Add(line);
+            if (!echo) return;
             if (line == lastLine) { repeats++; return; }
-            if (repeats > 0 && echo) System.Console.WriteLine("  (repeated " + repeats + " more times)");
+            if (repeats > 0) System.Console.WriteLine("  (repeated " + repeats + " more times)");
             repeats = 0;
             lastLine = line;
-            log.Add(line);
-            if (echo) System.Console.WriteLine(line);
+            System.Console.WriteLine(line);
         }
 
         public static GameObject Find(string name) => objects.FirstOrDefault(o => o.name == name);
@@ -59,7 +61,8 @@ namespace UnityEngine
 
         public static void LoadScene(string name)
         {
-            objects.Clear(); routines.Clear(); contacts.Clear(); pending.Clear();
+            objects.ToList().ForEach(Object.Destroy);
+            routines.Clear(); contacts.Clear(); pending.Clear();
             Application.loadedLevelName = name;
             loader(name);
         }
@@ -93,16 +96,23 @@ namespace UnityEngine
                 else if (frameCount > r.frame && Time.time >= r.wake - 1e-4f) { routines.Remove(r); Resume(r); }
             }
             foreach (var b in Behaviours()) if (b.started) Call(b, "LateUpdate");
-            drawn.Clear();
-            Event.current = new Event { type = EventType.repaint };
-            foreach (var b in Behaviours())
-                if (b.started) { GUI.matrix = Matrix4x4.identity; Call(b, "OnGUI"); }
-
+            // A click is its own GUI event, as in Unity: buttons answer it before the frame is drawn.
+            if (click != null) GUIPass(EventType.MouseUp);
             click = null;
+            drawn.Clear();
+            GUIPass(EventType.repaint);
+
             Input.keys.Clear();
             Input.inputString = "";
             if (phase == TouchPhase.Ended) held = false;
             if (levelToLoad != null) { var level = levelToLoad; levelToLoad = null; LoadScene(level); }
+        }
+
+        static void GUIPass(EventType type)
+        {
+            Event.current = new Event { type = type };
+            foreach (var b in Behaviours())
+                if (b.started) { GUI.matrix = Matrix4x4.identity; Call(b, "OnGUI"); }
         }
 
         static void Physics()
@@ -273,7 +283,7 @@ namespace UnityEngine
         public static Vector3 mousePosition => new Vector3(Engine.pointer.x, Screen.height - Engine.pointer.y, 0);
     }
 
-    public enum EventType { Repaint = 7, repaint = 7 }
+    public enum EventType { MouseUp = 1, Repaint = 7, repaint = 7 }
 
     public class Event
     {
@@ -295,7 +305,7 @@ namespace UnityEngine
         static Rect Record(string kind, string what, Rect r)
         {
             Rect s = ToScreen(r);
-            Engine.drawn.Add($"{kind} {what} at {s.x:0},{s.y:0} size {s.width:0}x{s.height:0}");
+            if (Event.current.type == EventType.repaint) Engine.drawn.Add($"{kind} {what} at {s.x:0},{s.y:0} size {s.width:0}x{s.height:0}");
             return s;
         }
 

@@ -72,11 +72,11 @@ namespace UnityEngine
         {
             get
             {
-                float sx = Mathf.Clamp(2 * (w * x - y * z), -1, 1);
-                float ex = System.MathF.Asin(sx), ey, ez;
-                if (System.MathF.Abs(sx) < 0.99999f)
+                float m02 = 2 * (x * z + w * y), m22 = 1 - 2 * (x * x + y * y), cos = System.MathF.Sqrt(m02 * m02 + m22 * m22);
+                float ex = System.MathF.Atan2(2 * (w * x - y * z), cos), ey, ez;
+                if (cos > 0.01f)
                 {
-                    ey = System.MathF.Atan2(2 * (x * z + w * y), 1 - 2 * (x * x + y * y));
+                    ey = System.MathF.Atan2(m02, m22);
                     ez = System.MathF.Atan2(2 * (x * y + w * z), 1 - 2 * (x * x + z * z));
                 }
                 else

@@ -62,10 +62,12 @@ public static class Scenes
         var mat = new Material { name = "ball" };
         var flags = new GameObject[6];
         var tees = new GameObject[6];
+        // The sixth hole is the one gm_Controller.Start measures to; the others lie about the one regen() measures to.
         for (int i = 0; i < 6; i++)
         {
-            flags[i] = Make("flag location " + i, new Vector3(960 + 15 * i, 4.64f, 1001.14f), false);
-            tees[i] = Make("ball location " + i, i == 5 ? new Vector3(681.48f, -19.5f, 1187.14f) : new Vector3(900 + 30 * i, 4.64f, 700 + 20 * i), false);
+            var flag = i == 5 ? new Vector3(681.4808f, -19.50436f, 1487.139f) : new Vector3(968.96f + 15 * i, 4.64f, 1001.14f);
+            flags[i] = Make("flag location " + i, flag, false);
+            tees[i] = Make("ball location " + i, flag - new Vector3(0, 0, 300 - 20 * (i % 5)), false);
         }
         Camera(tees[5].transform.position + new Vector3(0, 5, -10), typeof(SmoothFollow), typeof(SmoothLookAt));
 

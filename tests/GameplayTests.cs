@@ -25,7 +25,7 @@ public class GameplayTests : SceneTest
         Assert.Equal(Controller.ballLocationArray[5].transform.position, TheBall.transform.position);
         Assert.Equal(Controller.samanLocationArray[5].transform.position, Find("samaan").transform.position);
         Assert.True(Printed("audio: controller plays normal_bg (loop)"));
-        foreach (var item in new[] { "label \"02 : 29\"", "label \"SCORE\"", "label \"1234\"", "label \"299 y\"" })
+        foreach (var item in new[] { "label \"02 : 29\"", "label \"SCORE\"", "label \"1234\"", "label \"300 y\"" })
             Assert.True(Drawn(item), item);
         Assert.True(Drawn("texture rite") || Drawn("texture left"));
         Global.mode = 1;
@@ -98,6 +98,18 @@ public class GameplayTests : SceneTest
         Input.acceleration = new Vector3(1, 0, 0);
         Frames(20);
         Assert.True(TheBall.rigidbody.velocity.x > 0);
+    }
+
+    [Fact]
+    public void WindPushesOnlyOnTheSecondHalfOfTheFlight()
+    {
+        Load("GreenMeadowsScene", 2);
+        Ball.wind = true;
+        Frames(5);
+        Assert.Equal(0, TheBall.rigidbody.velocity.x);
+        TheBall.transform.position = new Vector3(998.9567f, 4.637825f, 1001.135f);
+        Frames(1);
+        Assert.NotEqual(0, TheBall.rigidbody.velocity.x);
     }
 
     static float Size(string texture) =>

@@ -87,7 +87,6 @@ public static class Scenes
         controller.flag_tar = controller.samaan.transform;
         controller.samanLocationArray = flags;
         controller.ballLocationArray = tees;
-        controller.ball_pos = tees.Select(t => t.transform.position).ToArray();
         controller.mat = mat;
 
         Make("Terrain", typeof(Collider));

@@ -69,13 +69,15 @@ public static class Scenes
             flags[i] = Make("flag location " + i, flag, false);
             tees[i] = Make("ball location " + i, flag - new Vector3(0, 0, 300 - 20 * (i % 5)), false);
         }
-        Camera(tees[5].transform.position + new Vector3(0, 5, -10), typeof(SmoothFollow), typeof(SmoothLookAt));
+        var cam = Camera(tees[5].transform.position + new Vector3(0, 5, -10), typeof(SmoothFollow), typeof(SmoothLookAt));
 
         var ball = Make("ball", Vector3.zero, true, typeof(Ball), typeof(Rigidbody), typeof(Collider), typeof(AudioSource));
         ball.GetComponent<Ball>().mat = mat;
 
         var gm = Make("controller", new Vector3(2.960413f, -3.35012f, 6.129286f), false, typeof(gm_Controller), typeof(AudioSource));
         gm.transform.localEulerAngles = new Vector3(0, 211, 0);
+        // The camera turns with the aim, so the shot goes where it faces.
+        cam.transform.SetParent(gm.transform);
         var stick = Make("danda", new Vector3(2.822683f, -2.140943f, 4.26461f), false, typeof(danda));
         stick.transform.localEulerAngles = new Vector3(270, 211, 0);
         var controller = gm.GetComponent<gm_Controller>();

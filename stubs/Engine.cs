@@ -121,6 +121,14 @@ namespace UnityEngine
                 foreach (var body in objects.Where(o => o.activeInHierarchy).Select(o => o.rigidbody).Where(r => r is not null).ToList())
                 {
                     if (body.constraints == RigidbodyConstraints.FreezeAll) continue;
+                    // On the ground (touching a solid collider): no vertical speed, and sliding
+                    // friction 0.6 × 9.81 per second off the speed.
+                    if (contacts.Any(c => c.a == body.gameObject && c.b.GetComponent<Collider>() is { isTrigger: false }))
+                    {
+                        body.velocity.y = 0;
+                        float speed = body.velocity.magnitude;
+                        if (speed > 0) body.velocity *= System.MathF.Max(0, speed - 0.6f * 9.81f * Time.deltaTime) / speed;
+                    }
                     body.transform.position += body.velocity * Time.deltaTime;
                     body.velocity *= System.MathF.Max(0, 1 - body.drag * Time.deltaTime);
                     body.angularVelocity *= System.MathF.Max(0, 1 - body.angularDrag * Time.deltaTime);

@@ -115,12 +115,16 @@ namespace UnityEngine
 
         public Transform parent => parentTransform;
 
-        // Keeps the local values, so they become relative to the new parent.
+        // Keeps the world position and rotation, as Unity's SetParent(p) does.
         public void SetParent(Transform p)
         {
+            Vector3 worldPosition = position;
+            Quaternion worldRotation = rotation;
             parentTransform?.children.Remove(this);
             parentTransform = p;
             p?.children.Add(this);
+            position = worldPosition;
+            rotation = worldRotation;
         }
 
         public Transform GetChild(int index) => children[index];

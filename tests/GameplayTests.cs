@@ -35,17 +35,16 @@ public class GameplayTests : SceneTest
     }
 
     [Fact]
-    public void G2_DragTurnsTheAimAboutTheBall()
+    public void G2_AimedShotLeavesTheStraightLineOnTheAimedSide()
     {
         Load("GreenMeadowsScene");
-        var turned = new[] { "controller", "danda", "banda" }.Select(n => Find(n).transform).ToArray();
-        var before = turned.Select(t => t.eulerAngles.y).ToArray();
+        float x = TheBall.transform.position.x;
         Engine.Hold(400, 640);
         Frames(1);
-        Engine.Drag(300, 640);
-        Frames(1);
-        for (int i = 0; i < 3; i++)
-            Near(0.5f, (before[i] - turned[i].eulerAngles.y + 360) % 360, 0.01f);
+        for (int i = 0; i < 8; i++) { Engine.Drag(100, 640); Frames(1); }
+        Engine.Release();
+        Frames(40);
+        Assert.True(TheBall.transform.position.x < x - 1);
     }
 
     [Fact]
@@ -167,8 +166,10 @@ public class GameplayTests : SceneTest
     public void G5_LandingOutsideEveryZoneIsAMiss()
     {
         Load("GreenMeadowsScene");
+        Shoot(5);
+        Frames(30);
         Engine.Contact(TheBall, Find("Terrain"));
-        Frames(2);
+        Frames(150);
         Assert.True(Printed("audio: ball(Clone) one shot misoops"));
         Assert.True(Drawn("texture oops"));
         Assert.Equal(0, Global.score);

@@ -62,10 +62,10 @@ public static class Scenes
         var mat = new Material { name = "ball" };
         var flags = new GameObject[6];
         var tees = new GameObject[6];
-        // The sixth hole is the one gm_Controller.Start measures to; the others lie about the one regen() measures to.
+        // The holes lie about the point gm_Controller measures to; the sixth is on it.
         for (int i = 0; i < 6; i++)
         {
-            var flag = i == 5 ? new Vector3(681.4808f, -19.50436f, 1487.139f) : new Vector3(968.96f + 15 * i, 4.64f, 1001.14f);
+            var flag = new Vector3(923.9567f + 15 * i, 4.637825f, 1001.135f);
             flags[i] = Make("flag location " + i, flag, false);
             tees[i] = Make("ball location " + i, flag - new Vector3(0, 0, 300 - 20 * (i % 5)), false);
         }

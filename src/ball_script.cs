@@ -10,7 +10,7 @@ public static bool thapa;
  public GameObject water_fountain;
  public GameObject water_splash;
  
-public void Update () {
+public void FixedUpdate () {
 // Once the ball has touched bunker or terrain and spins slower than 0.8, every axis is frozen and
 // banda is told the ball stopped.
 if(rigidbody.angularVelocity.magnitude < 0.8f && thapa)
@@ -18,8 +18,8 @@ if(rigidbody.angularVelocity.magnitude < 0.8f && thapa)
 banda.ball_stop = true;
 }
 
-// isgrounded is reset every frame, so drag falls to 0 on any frame where OnCollisionStay did not
-// set the flag again.
+// isgrounded is reset every physics step, so drag falls to 0 on any step where OnCollisionStay did
+// not set the flag again.
 if(!isgrounded)
 	rigidbody.drag = 0;
 isgrounded = false;

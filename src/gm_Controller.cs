@@ -79,7 +79,7 @@ public class gm_Controller : MonoBehaviour
 		randomNumberForOnce = 5;
 		samaan.transform.position = samanLocationArray[randomNumberForOnce].transform.position;
 		ball = Instantiate (ball_pre, ballLocationArray[randomNumberForOnce].transform.position, ballLocationArray[randomNumberForOnce].transform.rotation) as GameObject;
-		distance = Vector3.Distance (ball.transform.position, new Vector3(681.4808f, -19.50436f, 1487.139f));
+		distance = Vector3.Distance (ball.transform.position, new Vector3(998.9567f,4.637825f,1001.135f));
 		swingFactor = Random.Range(-2.51f,2.51f);
 
 		acc = Input.acceleration;
@@ -176,8 +176,8 @@ public class gm_Controller : MonoBehaviour
 			{
 				if(PlayerPrefs.GetInt ("sound") == 0)
 					audio.PlayOneShot (hit_sound);
-				// Escape pausing leaves timeScale untouched, unlike the pause button, and resuming
-				// via Escape does not restore it either.
+				// Escape pausing leaves timeScale untouched, unlike the pause button; resuming via
+				// Escape restores it either way.
 				isGamePaused = true;
 				showCBOnce = true; // added Show Chartboost interstitial
 			}
@@ -186,6 +186,7 @@ public class gm_Controller : MonoBehaviour
 				if(PlayerPrefs.GetInt ("sound") == 0)
 					audio.PlayOneShot (hit_sound);
 				isGamePaused = false;
+				Time.timeScale = 1;
 			}				
 		}
 		
@@ -438,8 +439,10 @@ public class gm_Controller : MonoBehaviour
 				}
 				else
 				{
-					// Time runs at half speed, so the starting 150 lasts about 300 real seconds.
-					rem_time -= Time.deltaTime / 2;
+					// Time runs at half speed, so the starting 150 lasts about 300 real seconds; it is
+					// counted on the repaint pass only, as OnGUI runs more than once a frame.
+					if (Event.current.type == EventType.repaint)
+						rem_time -= Time.deltaTime / 2;
 					
 					GUI.Label (new Rect (native_width - 140, 50, 150, 100), "Time", labelStyle);
 					GUI.DrawTexture (new Rect (native_width - time_bg.width - 25, 110, time_bg.width+25, time_bg.height), time_bg);

@@ -214,8 +214,8 @@ else if( isplay)
 	audio.PlayOneShot(click_sound);
   			isplay = false;
 			ishelp = false;
-			ismode = false;
-			isobj = true;
+			ismode = true;
+			isobj = false;
 			isquit = false;
   }
   if(PlayerPrefs.GetInt("music")==0)
@@ -331,11 +331,11 @@ if(locked)
   GUI.DrawTexture     (new Rect(0, 0, native_width,native_height), dark);
   
   Texture unlock = null;
-  // isGreenPark set shows unlockGM, and otherwise unlockGP is shown.
+  // isGreenPark set shows unlockGP, and otherwise unlockGM is shown.
   if(isGreenPark)
-  	unlock =  unlockGM;
+  	unlock =  unlockGP;
   	else
-  unlock =  unlockGP;
+  unlock =  unlockGM;
    
 
   GUI.DrawTexture     (new Rect(native_width/2 - 256, native_height/2 -177, 512, 300),unlock);
@@ -361,7 +361,7 @@ if(GUI.Button(new Rect(native_width/2 - 248, 400,496,213),"",btn_golfground))
   {
   if(PlayerPrefs.GetInt("sound")==0)
 	audio.PlayOneShot(click_sound);
- Application.LoadLevel("GreenMeadowsScene");
+ Application.LoadLevel("GolfGroundScene");
   }
   
 
@@ -373,7 +373,7 @@ if(PlayerPrefs.GetInt("gm_high") > 25000)
 	  {
 	  if(PlayerPrefs.GetInt("sound")==0)
 		audio.PlayOneShot(click_sound);
-	 Application.LoadLevel("GreenParkScene");
+	 Application.LoadLevel("GreenMeadowsScene");
 	  }
 }
 else
@@ -396,7 +396,7 @@ else
 	 {
 	  if(PlayerPrefs.GetInt("sound")==0)
 		audio.PlayOneShot(click_sound);
-	 Application.LoadLevel("GolfGroundScene");
+	 Application.LoadLevel("GreenParkScene");
 	 }
 }
 else

@@ -905,7 +905,7 @@ if(sel_kit_index == 0)
 
 	// The confirmed outfit is reapplied to the materials, undoing any unconfirmed preview from
 	// browsing before the course scene uses them.
-	if(sel_character_index == 0)
+	if(controller.banda_set == 0)
 	{
 		if(banda_mat == 0)
 	{
@@ -926,7 +926,7 @@ if(sel_kit_index == 0)
 	}
 	}
 	else
-	if(sel_character_index == 1)
+	if(controller.banda_set == 1)
 {
 		if(banda_mat == 0)
 		vincent_mat.mainTexture = vincent1;

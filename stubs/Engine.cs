@@ -118,6 +118,8 @@ namespace UnityEngine
         static void Physics()
         {
             if (Time.deltaTime > 0)
+                foreach (var b in Behaviours()) if (b.started) Call(b, "FixedUpdate");
+            if (Time.deltaTime > 0)
                 foreach (var body in objects.Where(o => o.activeInHierarchy).Select(o => o.rigidbody).Where(r => r is not null).ToList())
                 {
                     if (body.constraints == RigidbodyConstraints.FreezeAll) continue;

@@ -24,7 +24,7 @@ public class CourseTests : SceneTest
         Assert.True(banda.ball_stop);
         Assert.Equal(RigidbodyConstraints.FreezeAll, ball.rigidbody.constraints);
         Engine.Leave(ball, Find("Terrain"));
-        Frames(1);
+        Frames(2);
         Assert.Equal(0, ball.rigidbody.drag);
     }
 

@@ -222,6 +222,8 @@ public class GameplayTests : SceneTest
         PlayerPrefs.SetInt("gm_high", best);
         Load("GreenMeadowsScene", 100);
         Near(149, gm_Controller.rem_time, 0.01f);
+        for (int i = 0; i < 10; i++) Click(400, 1000);
+        Near(148.9f, gm_Controller.rem_time, 0.01f);
         gm_Controller.rem_time = 1.005f;
         Global.score = score;
         Frames(1);
@@ -250,6 +252,9 @@ public class GameplayTests : SceneTest
         Assert.Equal(0, Time.timeScale);
         Assert.True(Drawn("texture gamepaused"));
         Assert.True(Printed("ad: Chartboost interstitial asked at Default"));
+        Escape();
+        Assert.Equal(1, Time.timeScale);
+        Click(735, 240);
         Click(653, 358);
         Assert.Equal(1, Time.timeScale);
         Assert.False(gm_Controller.isGamePaused);

@@ -5,7 +5,7 @@ using Xunit;
 public class MainMenuTests : SceneTest
 {
     static void Play() => Click(405, 625);
-    static void Courses() { Load("main_menu", 2); Play(); }
+    static void Courses() { Load("main_menu", 2); Play(); Click(400, 790); }
 
     [Fact]
     public void M1_SplashThenPlayScreenWithMusicAndBanner()
@@ -61,21 +61,21 @@ public class MainMenuTests : SceneTest
     {
         Courses();
         Click(400, 736);
-        Assert.True(Drawn("texture unlockGP"));
+        Assert.True(Drawn("texture unlockGM"));
         Click(400, 1133);
         Assert.True(Drawn("button btn_greenparkLocked"));
         Click(400, 966);
-        Assert.True(Drawn("texture unlockGM"));
+        Assert.True(Drawn("texture unlockGP"));
         Click(400, 1133);
         Click(400, 506);
-        Assert.Equal("GreenMeadowsScene", Application.loadedLevelName);
+        Assert.Equal("GolfGroundScene", Application.loadedLevelName);
     }
 
     [Theory]
     [InlineData(25000, 736, "main_menu")]
-    [InlineData(25001, 736, "GreenParkScene")]
+    [InlineData(25001, 736, "GreenMeadowsScene")]
     [InlineData(50000, 966, "main_menu")]
-    [InlineData(50001, 966, "GolfGroundScene")]
+    [InlineData(50001, 966, "GreenParkScene")]
     public void CoursesUnlockAboveTheirBest(int best, float y, string loaded)
     {
         PlayerPrefs.SetInt("gm_high", best);
@@ -87,8 +87,9 @@ public class MainMenuTests : SceneTest
     [Fact]
     public void M5_ModeScreen()
     {
-        Courses();
-        Escape();
+        Global.mode = 1;
+        Load("main_menu", 2);
+        Play();
         Assert.True(Drawn("button btn_practice"));
         Click(400, 790);
         Assert.Equal(0, Global.mode);
@@ -97,7 +98,6 @@ public class MainMenuTests : SceneTest
         Click(400, 983);
         Assert.True(Drawn("button play"));
         Play();
-        Escape();
         Click(400, 606);
         Assert.Equal(1, Global.mode);
         Assert.Equal("green_meadows", Application.loadedLevelName);

@@ -118,8 +118,8 @@ namespace UnityEngine
         static void Physics()
         {
             if (Time.deltaTime > 0)
+            {
                 foreach (var b in Behaviours()) if (b.started) Call(b, "FixedUpdate");
-            if (Time.deltaTime > 0)
                 foreach (var body in objects.Where(o => o.activeInHierarchy).Select(o => o.rigidbody).Where(r => r is not null).ToList())
                 {
                     if (body.constraints == RigidbodyConstraints.FreezeAll) continue;
@@ -135,6 +135,7 @@ namespace UnityEngine
                     body.velocity *= System.MathF.Max(0, 1 - body.drag * Time.deltaTime);
                     body.angularVelocity *= System.MathF.Max(0, 1 - body.angularDrag * Time.deltaTime);
                 }
+            }
             foreach (var (a, b) in contacts.ToList())
                 if (a && b) { Deliver(a, b, "OnCollisionStay"); Deliver(b, a, "OnCollisionStay"); }
                 else contacts.Remove((a, b));

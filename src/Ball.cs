@@ -68,8 +68,8 @@ public class Ball : MonoBehaviour
                 stap = false;
                 // The heavy drag set on landing is removed once the ball rests, so the next shot
                 // is not slowed.
-                this.rigidbody.drag = (float) 0;
-                this.rigidbody.angularDrag = (float) 0;
+                this.rigidbody.drag = 0;
+                this.rigidbody.angularDrag = 0;
                 // Checked from highest to lowest, but zone entry clears the other zone flags, so
                 // only the last zone touched pays out.
                 if (threeth) {
@@ -105,7 +105,7 @@ public class Ball : MonoBehaviour
                 // Drag 0.5 and angular drag 500 make the ball stop rolling quickly, so the Update
                 // check fires soon after touchdown.
                 this.rigidbody.drag = 0.5f;
-                this.rigidbody.angularDrag = (float) 500;
+                this.rigidbody.angularDrag = 500;
                 gm_Controller.tilt = false;
                 wind = false;
                 // Landing on terrain discards any zone touched before it, so only zones entered
@@ -140,7 +140,7 @@ public class Ball : MonoBehaviour
                 threethousand = true;
                 Global.score += 5000;
                 gm_Controller.tilt = false;
-                (this.gameObject.GetComponent(typeof(Collider))as Collider).isTrigger = true;
+                this.gameObject.GetComponent<Collider>().isTrigger = true;
                 this.rigidbody.velocity = Vector3.zero;
                 this.rigidbody.angularVelocity = Vector3.zero;
             }
@@ -180,7 +180,7 @@ public class Ball : MonoBehaviour
                 thapa = false;
                 gm_Controller.tilt = false;
                 this.rigidbody.drag = 0.5f;
-                this.rigidbody.angularDrag = (float) 500;
+                this.rigidbody.angularDrag = 500;
             }
             else if (other.gameObject.name == "1000") {
                 if (PlayerPrefs.GetInt("sound") == 0) this.audio.PlayOneShot(piano2);
@@ -192,7 +192,7 @@ public class Ball : MonoBehaviour
                 thapa = false;
                 gm_Controller.tilt = false;
                 this.rigidbody.drag = 0.5f;
-                this.rigidbody.angularDrag = (float) 500;
+                this.rigidbody.angularDrag = 500;
             }
             else if (other.gameObject.name == "2000") {
                 if (PlayerPrefs.GetInt("sound") == 0) this.audio.PlayOneShot(piano3);
@@ -204,7 +204,7 @@ public class Ball : MonoBehaviour
                 thapa = false;
                 gm_Controller.tilt = false;
                 this.rigidbody.drag = 0.5f;
-                this.rigidbody.angularDrag = (float) 500;
+                this.rigidbody.angularDrag = 500;
             }
             else if (other.gameObject.name == "3000") {
                 if (PlayerPrefs.GetInt("sound") == 0) this.audio.PlayOneShot(piano4);
@@ -216,7 +216,7 @@ public class Ball : MonoBehaviour
                 thapa = false;
                 gm_Controller.tilt = false;
                 this.rigidbody.drag = 0.5f;
-                this.rigidbody.angularDrag = (float) 500;
+                this.rigidbody.angularDrag = 500;
             }
         }
         public virtual void OnGUI() {
@@ -224,50 +224,50 @@ public class Ball : MonoBehaviour
             // screen both scales are 0.5. The aspect ratio is not kept.
             float scaleWidth = Screen.width/native_width;
             float scaleHeight = Screen.height/native_height;
-            GUI.matrix = Matrix4x4.TRS(new Vector3((float) 0, (float) 0, (float) 0), Quaternion.identity, new Vector3(scaleWidth, scaleHeight, (float) 1));
+            GUI.matrix = Matrix4x4.TRS(new Vector3(0, 0, 0), Quaternion.identity, new Vector3(scaleWidth, scaleHeight, 1));
             if (ishole) {
                 Debug.Log("Hole");
                 // mango grows by half the frame time, so the pop-up grows from nothing to full
                 // texture size in about two seconds; Lerp clamps it there.
                 mango += Time.deltaTime/2;
-                variable = Mathf.Lerp((float) 0, (float) wonderful.width, mango);
-                h_variable = Mathf.Lerp((float) 0, (float) wonderful.height, mango);
+                variable = Mathf.Lerp(0, wonderful.width, mango);
+                h_variable = Mathf.Lerp(0, wonderful.height, mango);
                 // Centred on the native canvas, so it stays centred after scaling.
                 GUI.DrawTexture(new Rect(native_width/2 - variable/2, native_height/2 - h_variable/2, variable, h_variable), wonderful);
             }
             else if (is500) {
                 Debug.Log("500");
                 mango += Time.deltaTime/2;
-                variable = Mathf.Lerp((float) 0, (float) p500.width, mango);
-                h_variable = Mathf.Lerp((float) 0, (float) p500.height, mango);
+                variable = Mathf.Lerp(0, p500.width, mango);
+                h_variable = Mathf.Lerp(0, p500.height, mango);
                 GUI.DrawTexture(new Rect(native_width/2 - variable/2, native_height/2 - h_variable/2, variable, h_variable), p500);
             }
             else if (is1000) {
                 Debug.Log("1000");
                 mango += Time.deltaTime/2;
-                variable = Mathf.Lerp((float) 0, (float) p1000.width, mango);
-                h_variable = Mathf.Lerp((float) 0, (float) p1000.height, mango);
+                variable = Mathf.Lerp(0, p1000.width, mango);
+                h_variable = Mathf.Lerp(0, p1000.height, mango);
                 GUI.DrawTexture(new Rect(native_width/2 - variable/2, native_height/2 - h_variable/2, variable, h_variable), p1000);
             }
             else if (is2000) {
                 Debug.Log("2000");
                 mango += Time.deltaTime/2;
-                variable = Mathf.Lerp((float) 0, (float) p2000.width, mango);
-                h_variable = Mathf.Lerp((float) 0, (float) p2000.height, mango);
+                variable = Mathf.Lerp(0, p2000.width, mango);
+                h_variable = Mathf.Lerp(0, p2000.height, mango);
                 GUI.DrawTexture(new Rect(native_width/2 - variable/2, native_height/2 - h_variable/2, variable, h_variable), p2000);
             }
             else if (is3000) {
                 Debug.Log("3000");
                 mango += Time.deltaTime/2;
-                variable = Mathf.Lerp((float) 0, (float) p3000.width, mango);
-                h_variable = Mathf.Lerp((float) 0, (float) p3000.height, mango);
+                variable = Mathf.Lerp(0, p3000.width, mango);
+                h_variable = Mathf.Lerp(0, p3000.height, mango);
                 GUI.DrawTexture(new Rect(native_width/2 - variable/2, native_height/2 - h_variable/2, variable, h_variable), p3000);
             }
             else if (ismiss) {
                 Debug.Log("Missed");
                 mango += Time.deltaTime/2;
-                variable = Mathf.Lerp((float) 0, (float) oops.width, mango);
-                h_variable = Mathf.Lerp((float) 0, (float) oops.height, mango);
+                variable = Mathf.Lerp(0, oops.width, mango);
+                h_variable = Mathf.Lerp(0, oops.height, mango);
                 GUI.DrawTexture(new Rect(native_width/2 - variable/2, native_height/2 - h_variable/2, variable, h_variable), oops);
             }
         }

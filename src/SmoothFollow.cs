@@ -24,7 +24,7 @@ public class SmoothFollow : MonoBehaviour
                 // only holds once Lerp clamps at t >= 1, which then resets the timer and clears
                 // thapa.
                 mango += Time.deltaTime/3;
-                distance = Mathf.Lerp((float) 30, (float) 20, mango);
+                distance = Mathf.Lerp(30, 20, mango);
                 if (distance == 20) {
                     mango = 0;
                     Ball.thapa = false;
@@ -32,7 +32,7 @@ public class SmoothFollow : MonoBehaviour
             }
             // With no target (after a hole) only the distance update above runs; the camera itself
             // stays put.
-            if (!(bool)target) return;
+            if (!target) return;
             float wantedRotationAngle = target.eulerAngles.y;
             float wantedHeight = target.position.y + height;
             float currentRotationAngle = transform.eulerAngles.y;
@@ -41,7 +41,7 @@ public class SmoothFollow : MonoBehaviour
             // a snap.
             currentRotationAngle = Mathf.LerpAngle(currentRotationAngle, wantedRotationAngle, rotationDamping*Time.deltaTime);
             currentHeight = Mathf.Lerp(currentHeight, wantedHeight, heightDamping*Time.deltaTime);
-            Quaternion currentRotation = Quaternion.Euler((float) 0, currentRotationAngle, (float) 0);
+            Quaternion currentRotation = Quaternion.Euler(0, currentRotationAngle, 0);
             transform.position = target.position;
             // Placed distance units behind the target along its smoothed heading; height is
             // replaced separately below.

@@ -23,6 +23,6 @@ public class SmoothLookAt : MonoBehaviour
         }
         public virtual void Start() {
             // Stops physics from turning an object that this script rotates.
-            if ((bool)rigidbody) rigidbody.freezeRotation = true;
+            if (rigidbody) rigidbody.freezeRotation = true;
         }
     }

@@ -357,7 +357,7 @@ public class gm_Controller : MonoBehaviour
 				// The wind figure is shown as whole part, a dot and floor of the fraction times
 				// 100, e.g. 1.07 shows as "1.7" because the hundredths are not zero-padded.
 				GUI.Label (new Rect (native_width - (65+55), native_height/2 - 20, 182, 136), 
-					Mathf.FloorToInt(Mathf.Abs(swingFactor)).ToString() + "." + Mathf.FloorToInt(Mathf.Abs(swingFactor)%1*100).ToString().ToString(), dis);
+					Mathf.FloorToInt(Mathf.Abs(swingFactor)).ToString() + "." + Mathf.FloorToInt(Mathf.Abs(swingFactor)%1*100).ToString(), dis);
 			}
 			else
 			{

@@ -196,7 +196,7 @@ public class menu : MonoBehaviour {
 	{
 		if(isplay)
 		{
-		    GUI.DrawTexture(new Rect(0, 0, 1280, 103), patti);	   
+		    GUI.DrawTexture(new Rect(0, 0, native_width, 103), patti);	   
 			GUI.DrawTexture(new Rect(640 - title.width/2, 400 - title.height/2 , title.width, title.height), title);
 			
 			if (GUI.Button(new Rect(318, 570, 312, 110),  string.Empty , play))
@@ -304,7 +304,7 @@ public class menu : MonoBehaviour {
 		else
 		if(ishelp)
 		{
-			GUI.DrawTexture(new Rect(0, 0 + vslide , 1280, 2010), help_bg);
+			GUI.DrawTexture(new Rect(0, 0 + vslide , native_width, 2010), help_bg);
 		}
 		else
 		if(isquit)
@@ -949,7 +949,7 @@ if(sel_kit_index == 0)
 	}
 	else
 	if(loding)
-	 GUI.DrawTexture(new Rect(0, 0, 1280 , 800), load_bg);	
+	 GUI.DrawTexture(new Rect(0, 0, native_width , native_height), load_bg);	
    }
    
    

@@ -14,7 +14,7 @@ public class gm_Controller : MonoBehaviour
 	GameObject ball;
 	public GameObject danda,banda,samaan;
 	float native_width = 800, native_height = 1280;
-	float mango, variable, stime, svalue;
+	float power_time, power, stime, svalue;
 	float distance, swingFactor;
 
 	[System.NonSerialized] public static float rem_time;
@@ -22,13 +22,13 @@ public class gm_Controller : MonoBehaviour
 	int rand,high,shots;
 
 	public Transform flag_tar;
-	bool atom,shot,flik,daction;
+	bool released,shot,flik,daction;
 
 	[System.NonSerialized] public static bool tilt;
 	
 	bool isGameOver;
 	[System.NonSerialized] public static bool isGamePaused;
-	bool lleft,rrite;
+	bool can_aim_left,can_aim_right;
 
 	[System.NonSerialized] public static bool splash;
 	bool showCBOnce = true; // added Show Chartboost interstitial
@@ -70,7 +70,7 @@ public class gm_Controller : MonoBehaviour
 		high = PlayerPrefs.GetInt ("gm_high");
 		
 		Global.score = 0;
-		atom = lleft = rrite = splash = true;
+		released = can_aim_left = can_aim_right = splash = true;
 		shots = 0;
 
 		mat.mainTexture = normal;
@@ -205,14 +205,14 @@ public class gm_Controller : MonoBehaviour
 		// The aim yaw may only increase below 226 degrees and only decrease above 196, keeping the
 		// aim within that band around 211.
 		if(this.transform.localEulerAngles.y < 226)
-			rrite = true;
+			can_aim_right = true;
 		else
-			rrite = false;
+			can_aim_right = false;
 
 		if(this.transform.localEulerAngles.y > 196)
-			lleft = true;
+			can_aim_left = true;
 		else
-			lleft = false;	
+			can_aim_left = false;	
 		
 		if (Input.touchCount > 0)
 		{
@@ -228,14 +228,14 @@ public class gm_Controller : MonoBehaviour
 				
 				// Rotating the controller, stick and banda about the ball by the same angle keeps
 				// them lined up; aiming is blocked once a shot is in flight.
-				if (lleft && force.x < 0)
+				if (can_aim_left && force.x < 0)
 					if (!flik)
 					{
 						this.transform.RotateAround (ball.transform.position, Vector3.up, force.x / 4 * Time.deltaTime);
 						this.danda.transform.RotateAround (ball.transform.position, Vector3.up, force.x / 4 * Time.deltaTime);
 						this.banda.transform.RotateAround (ball.transform.position, Vector3.up, force.x / 4 * Time.deltaTime);
 					}	
-				if (rrite  && force.x > 0)
+				if (can_aim_right  && force.x > 0)
 					if (!flik)
 					{
 						this.transform.RotateAround (ball.transform.position, Vector3.up, force.x / 4 * Time.deltaTime);
@@ -261,9 +261,9 @@ public class gm_Controller : MonoBehaviour
 
 		// The 0.2 s wait lets the stick swing start before the ball is pushed.
 		yield return new WaitForSeconds (0.2f);
-		// The impulse scales linearly with the charged power, e.g. variable 2.5 gives 3000 along
-		// the camera's flat facing and 1000 upward; variable 0 sends no force.
-		ball.rigidbody.AddForce (dir.x * 1200 * variable, variable * 400, dir.z * variable * 1200);
+		// The impulse scales linearly with the charged power, e.g. power 2.5 gives 3000 along
+		// the camera's flat facing and 1000 upward; power 0 sends no force.
+		ball.rigidbody.AddForce (dir.x * 1200 * power, power * 400, dir.z * power * 1200);
 
 		if(PlayerPrefs.GetInt ("sound") == 0)
 			audio.PlayOneShot (hit_sound);
@@ -378,41 +378,41 @@ public class gm_Controller : MonoBehaviour
 				stime += Time.deltaTime;
 				svalue = Mathf.Lerp (270, 330, stime);
 				this.danda.transform.eulerAngles = new Vector3 (svalue, this.danda.transform.eulerAngles.y, this.danda.transform.eulerAngles.z);
-				atom = false;
+				released = false;
 				// The power value sweeps 0 to 5 and back while held: an even inc_dec climbs, an
-				// odd one falls, and each turn takes about one second because mango counts seconds
+				// odd one falls, and each turn takes about one second because power_time counts seconds
 				// and restarts at 0.
 				if (inc_dec % 2 == 0)
 				{
-					mango += Time.deltaTime;
-					variable = Mathf.Lerp (0, 5, mango);
-					// Mathf.Lerp clamps its t to 1, so variable lands exactly on 5 (or on 0 below)
-					// once mango reaches 1; that exact equality is what flips the sweep direction.
-					if (variable == 5)
+					power_time += Time.deltaTime;
+					power = Mathf.Lerp (0, 5, power_time);
+					// Mathf.Lerp clamps its t to 1, so power lands exactly on 5 (or on 0 below)
+					// once power_time reaches 1; that exact equality is what flips the sweep direction.
+					if (power == 5)
 					{
-						mango = 0;
+						power_time = 0;
 						inc_dec++;
 					}
 				}
 				else
 				{
-					mango += Time.deltaTime;
-					variable = Mathf.Lerp (5, 0, mango);
-					if (variable == 0)
+					power_time += Time.deltaTime;
+					power = Mathf.Lerp (5, 0, power_time);
+					if (power == 0)
 					{
-						mango = 0;
+						power_time = 0;
 						inc_dec++;
 					}
 				}
 				// The bar height is pb.height/5 per unit of power, so a full charge of 5 draws the
 				// whole texture; the negative width and height make it grow up and to the left
 				// from the anchor.
-				GUI.DrawTexture (new Rect (native_width - 103.5f, native_height - 237, -pb.width, -((pb.height / 5) * variable)), pb);
+				GUI.DrawTexture (new Rect (native_width - 103.5f, native_height - 237, -pb.width, -((pb.height / 5) * power)), pb);
 			}
-			else if (Event.current.type == EventType.repaint && atom == false)
+			else if (Event.current.type == EventType.repaint && released == false)
 			{
-				atom = true;
-				mango = 0;
+				released = true;
+				power_time = 0;
 				inc_dec = 0;
 				stime = 0;
 				if (!flik)

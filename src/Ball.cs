@@ -26,9 +26,9 @@ public class Ball : MonoBehaviour
         private bool is3000;
         private bool ismiss;
         private bool ishole;
-        private float mango;
-        private float variable;
-        private float h_variable;
+        private float popup_progress;
+        private float popup_width;
+        private float popup_height;
         private float native_width;
         private float native_height;
         public Texture fh_mat;
@@ -227,48 +227,48 @@ public class Ball : MonoBehaviour
             GUI.matrix = Matrix4x4.TRS(new Vector3(0, 0, 0), Quaternion.identity, new Vector3(scaleWidth, scaleHeight, 1));
             if (ishole) {
                 Debug.Log("Hole");
-                // mango grows by half the frame time, so the pop-up grows from nothing to full
-                // texture size in about two seconds; Lerp clamps it there.
-                mango += Time.deltaTime/2;
-                variable = Mathf.Lerp(0, wonderful.width, mango);
-                h_variable = Mathf.Lerp(0, wonderful.height, mango);
+                // popup_progress grows by half the frame time, so the pop-up grows from nothing to
+                // full texture size in about two seconds; Lerp clamps it there.
+                popup_progress += Time.deltaTime/2;
+                popup_width = Mathf.Lerp(0, wonderful.width, popup_progress);
+                popup_height = Mathf.Lerp(0, wonderful.height, popup_progress);
                 // Centred on the native canvas, so it stays centred after scaling.
-                GUI.DrawTexture(new Rect(native_width/2 - variable/2, native_height/2 - h_variable/2, variable, h_variable), wonderful);
+                GUI.DrawTexture(new Rect(native_width/2 - popup_width/2, native_height/2 - popup_height/2, popup_width, popup_height), wonderful);
             }
             else if (is500) {
                 Debug.Log("500");
-                mango += Time.deltaTime/2;
-                variable = Mathf.Lerp(0, p500.width, mango);
-                h_variable = Mathf.Lerp(0, p500.height, mango);
-                GUI.DrawTexture(new Rect(native_width/2 - variable/2, native_height/2 - h_variable/2, variable, h_variable), p500);
+                popup_progress += Time.deltaTime/2;
+                popup_width = Mathf.Lerp(0, p500.width, popup_progress);
+                popup_height = Mathf.Lerp(0, p500.height, popup_progress);
+                GUI.DrawTexture(new Rect(native_width/2 - popup_width/2, native_height/2 - popup_height/2, popup_width, popup_height), p500);
             }
             else if (is1000) {
                 Debug.Log("1000");
-                mango += Time.deltaTime/2;
-                variable = Mathf.Lerp(0, p1000.width, mango);
-                h_variable = Mathf.Lerp(0, p1000.height, mango);
-                GUI.DrawTexture(new Rect(native_width/2 - variable/2, native_height/2 - h_variable/2, variable, h_variable), p1000);
+                popup_progress += Time.deltaTime/2;
+                popup_width = Mathf.Lerp(0, p1000.width, popup_progress);
+                popup_height = Mathf.Lerp(0, p1000.height, popup_progress);
+                GUI.DrawTexture(new Rect(native_width/2 - popup_width/2, native_height/2 - popup_height/2, popup_width, popup_height), p1000);
             }
             else if (is2000) {
                 Debug.Log("2000");
-                mango += Time.deltaTime/2;
-                variable = Mathf.Lerp(0, p2000.width, mango);
-                h_variable = Mathf.Lerp(0, p2000.height, mango);
-                GUI.DrawTexture(new Rect(native_width/2 - variable/2, native_height/2 - h_variable/2, variable, h_variable), p2000);
+                popup_progress += Time.deltaTime/2;
+                popup_width = Mathf.Lerp(0, p2000.width, popup_progress);
+                popup_height = Mathf.Lerp(0, p2000.height, popup_progress);
+                GUI.DrawTexture(new Rect(native_width/2 - popup_width/2, native_height/2 - popup_height/2, popup_width, popup_height), p2000);
             }
             else if (is3000) {
                 Debug.Log("3000");
-                mango += Time.deltaTime/2;
-                variable = Mathf.Lerp(0, p3000.width, mango);
-                h_variable = Mathf.Lerp(0, p3000.height, mango);
-                GUI.DrawTexture(new Rect(native_width/2 - variable/2, native_height/2 - h_variable/2, variable, h_variable), p3000);
+                popup_progress += Time.deltaTime/2;
+                popup_width = Mathf.Lerp(0, p3000.width, popup_progress);
+                popup_height = Mathf.Lerp(0, p3000.height, popup_progress);
+                GUI.DrawTexture(new Rect(native_width/2 - popup_width/2, native_height/2 - popup_height/2, popup_width, popup_height), p3000);
             }
             else if (ismiss) {
                 Debug.Log("Missed");
-                mango += Time.deltaTime/2;
-                variable = Mathf.Lerp(0, oops.width, mango);
-                h_variable = Mathf.Lerp(0, oops.height, mango);
-                GUI.DrawTexture(new Rect(native_width/2 - variable/2, native_height/2 - h_variable/2, variable, h_variable), oops);
+                popup_progress += Time.deltaTime/2;
+                popup_width = Mathf.Lerp(0, oops.width, popup_progress);
+                popup_height = Mathf.Lerp(0, oops.height, popup_progress);
+                GUI.DrawTexture(new Rect(native_width/2 - popup_width/2, native_height/2 - popup_height/2, popup_width, popup_height), oops);
             }
         }
     }

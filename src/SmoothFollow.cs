@@ -12,7 +12,7 @@ public class SmoothFollow : MonoBehaviour
         public float rotationDamping;
         [NonSerialized]
         public static float distance = 10f;
-        private float mango;
+        private float zoomProgress;
         public SmoothFollow() {
             height = 5f;
             heightDamping = 2;
@@ -23,10 +23,10 @@ public class SmoothFollow : MonoBehaviour
                 // The view distance goes from 30 to 20 over about three seconds. Exact equality
                 // only holds once Lerp clamps at t >= 1, which then resets the timer and clears
                 // thapa.
-                mango += Time.deltaTime/3;
-                distance = Mathf.Lerp(30, 20, mango);
+                zoomProgress += Time.deltaTime/3;
+                distance = Mathf.Lerp(30, 20, zoomProgress);
                 if (distance == 20) {
-                    mango = 0;
+                    zoomProgress = 0;
                     Ball.thapa = false;
                 }
             }

@@ -16,7 +16,7 @@ public class menu : MonoBehaviour {
 	
 	private bool isplay = false, ishelp = false, ischar = false, isdress= false;
 	private bool iscourse = false, isweather= false, iskit = false, isquit = false;
-	private bool first = false, second = false, isname = false, loding = false;
+	private bool first = false, second = false, isname = false, loading = false;
 	private float mpos;
 		
 	public Texture patti, title, vincent1, vincent2, vincent3, mail_top1, mail_top2, mail_top3 ;
@@ -34,7 +34,7 @@ public class menu : MonoBehaviour {
 	public Texture sel_character_tex, sel_dress_tex;
 	public Texture sel_course_tex, sel_weather_tex, sel_kit_tex, taala, help_bg, selected_text, click_item, tick;
 	public Texture load_bg;
-	string lod_name;
+	string load_name;
 	public GUIStyle sel_character, sel_dress, sel_course, sel_weather, sel_kit;
 	public GUIStyle next, back;
 	public GUIStyle forward, bakward;
@@ -52,7 +52,7 @@ public class menu : MonoBehaviour {
 	AdController.loadAd();
    
    banda_mat =  PlayerPrefs.GetInt("banda_mat",0) ;
-    lod_name = PlayerPrefs.GetString("course","par3");
+    load_name = PlayerPrefs.GetString("course","par3");
     
     controller.banda_set = PlayerPrefs.GetInt("banda",0);
     
@@ -683,8 +683,8 @@ if(sel_dress_index == 0)
 		    {
 				if(PlayerPrefs.GetInt("sound") == 0)
 				   	audio.PlayOneShot(click_sound);
-		    	lod_name = "par3";
-		    	PlayerPrefs.SetString("course", lod_name);
+		    	load_name = "par3";
+		    	PlayerPrefs.SetString("course", load_name);
 			    Camera.main.gameObject.SendMessage("telterel_button","Pine_Valley");
 		    } 		
  	}
@@ -697,8 +697,8 @@ if(sel_dress_index == 0)
 		    {
 								if(PlayerPrefs.GetInt("sound") == 0)
 				   	audio.PlayOneShot(click_sound);
-		    	lod_name = "par4";
-		    	PlayerPrefs.SetString("course", lod_name);
+		    	load_name = "par4";
+		    	PlayerPrefs.SetString("course", load_name);
 			    Camera.main.gameObject.SendMessage("telterel_button","Oakmont");
 		    }
 		    
@@ -713,8 +713,8 @@ if(sel_dress_index == 0)
 		    {
 			    	if(PlayerPrefs.GetInt("sound") == 0)
 				   	audio.PlayOneShot(click_sound);
-		    	lod_name = "par5";
-		    	PlayerPrefs.SetString("course", lod_name);
+		    	load_name = "par5";
+		    	PlayerPrefs.SetString("course", load_name);
 			    Camera.main.gameObject.SendMessage("telterel_button","Cypress");
 
 		    }
@@ -743,7 +743,7 @@ if(sel_dress_index == 0)
     }
 
 	    // && binds tighter than ||, so each clause pairs a scene name with its course index.
-	    if(lod_name.Equals("par5") && sel_course_index == 2 || lod_name.Equals("par4") && sel_course_index == 1 || lod_name.Equals("par3") && sel_course_index == 0)
+	    if(load_name.Equals("par5") && sel_course_index == 2 || load_name.Equals("par4") && sel_course_index == 1 || load_name.Equals("par3") && sel_course_index == 0)
 	    GUI.DrawTexture(new Rect(474, 540 , 332 , 83), selected_text);
 	    else
 	    {
@@ -940,15 +940,15 @@ if(sel_kit_index == 0)
 
 
    	isname = false;
-   	// loding keeps the loading image drawn by the final branch of OnGUI while the level loads.
-   	loding = true;
-    // lod_name holds "par3", "par4" or "par5" from the course step, or the saved "course" value.
-    Application.LoadLevel(lod_name);
+   	// loading keeps the loading image drawn by the final branch of OnGUI while the level loads.
+   	loading = true;
+    // load_name holds "par3", "par4" or "par5" from the course step, or the saved "course" value.
+    Application.LoadLevel(load_name);
 }	
 	
 	}
 	else
-	if(loding)
+	if(loading)
 	 GUI.DrawTexture(new Rect(0, 0, native_width , native_height), load_bg);	
    }
    

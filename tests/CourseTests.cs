@@ -7,7 +7,7 @@ public class CourseTests : SceneTest
     static GameObject TheBall => Find("golf ball-03(Clone)");
 
     [Fact]
-    public void K1_BallOnTheGroundStopsAndTakesDrag()
+    public void BallOnTheGroundStopsAndTakesDrag()
     {
         Load("par3");
         var ball = TheBall;
@@ -29,7 +29,7 @@ public class CourseTests : SceneTest
     }
 
     [Fact]
-    public void K2_WaterRangeAndHole()
+    public void WaterRangeAndHole()
     {
         Load("par3");
         var ball = TheBall;
@@ -50,7 +50,7 @@ public class CourseTests : SceneTest
     }
 
     [Fact]
-    public void K3_WaterLogsEveryoneAndStopsTheBall()
+    public void WaterLogsEveryoneAndStopsTheBall()
     {
         Load("par3");
         var ball = TheBall;
@@ -67,7 +67,7 @@ public class CourseTests : SceneTest
     }
 
     [Fact]
-    public void K4_StickFacesTheCamera()
+    public void StickFacesTheCamera()
     {
         Load("par3");
         var stick = Find("danda").transform;
@@ -76,7 +76,7 @@ public class CourseTests : SceneTest
     }
 
     [Fact]
-    public void K5_CameraStaysBehindAndLooks()
+    public void CameraStaysBehindAndLooks()
     {
         Load("par3");
         var aim = Get<AutoAim>("Main Camera");

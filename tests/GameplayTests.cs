@@ -18,7 +18,7 @@ public class GameplayTests : SceneTest
     }
 
     [Fact]
-    public void G1_StartPlacesBallAndFlagAndDrawsTheHud()
+    public void StartPlacesBallAndFlagAndDrawsTheHud()
     {
         PlayerPrefs.SetInt("gm_high", 1234);
         Load("GreenMeadowsScene");
@@ -35,7 +35,7 @@ public class GameplayTests : SceneTest
     }
 
     [Fact]
-    public void G2_AimedShotLeavesTheStraightLineOnTheAimedSide()
+    public void AimedShotLeavesTheStraightLineOnTheAimedSide()
     {
         Load("GreenMeadowsScene");
         float x = TheBall.transform.position.x;
@@ -75,7 +75,7 @@ public class GameplayTests : SceneTest
     }
 
     [Fact]
-    public void G3_ReleaseShootsAlongTheCameraAndCountsTheShot()
+    public void ReleaseShootsAlongTheCameraAndCountsTheShot()
     {
         Global.mode = 1;
         Load("GreenMeadowsScene");
@@ -130,7 +130,7 @@ public class GameplayTests : SceneTest
     }
 
     [Fact]
-    public void G4_ZonePaysWhenTheBallSettles()
+    public void ZonePaysWhenTheBallSettles()
     {
         Load("GreenMeadowsScene");
         float time = gm_Controller.rem_time;
@@ -163,7 +163,7 @@ public class GameplayTests : SceneTest
     }
 
     [Fact]
-    public void G5_LandingOutsideEveryZoneIsAMiss()
+    public void LandingOutsideEveryZoneIsAMiss()
     {
         Load("GreenMeadowsScene");
         Shoot(5);
@@ -179,7 +179,7 @@ public class GameplayTests : SceneTest
     }
 
     [Fact]
-    public void G6_HolePaysOnceAndStopsTheCameras()
+    public void HolePaysOnceAndStopsTheCameras()
     {
         Load("GreenMeadowsScene");
         SmoothFollow.target = SmoothLookAt.target = TheBall.transform;
@@ -195,7 +195,7 @@ public class GameplayTests : SceneTest
     }
 
     [Fact]
-    public void G7_NewBallAtARandomLocationTwoSecondsLater()
+    public void NewBallAtARandomLocationTwoSecondsLater()
     {
         Load("GreenMeadowsScene");
         var old = TheBall;
@@ -217,7 +217,7 @@ public class GameplayTests : SceneTest
     [Theory]
     [InlineData(700, 500, 700)]
     [InlineData(300, 500, 500)]
-    public void G8_TimeRunsOutAndABeatenBestIsSaved(int score, int best, int saved)
+    public void TimeRunsOutAndABeatenBestIsSaved(int score, int best, int saved)
     {
         PlayerPrefs.SetInt("gm_high", best);
         Load("GreenMeadowsScene", 100);
@@ -245,7 +245,7 @@ public class GameplayTests : SceneTest
     }
 
     [Fact]
-    public void G9_PauseResumeRestartAndMainMenu()
+    public void PauseResumeRestartAndMainMenu()
     {
         Load("GreenMeadowsScene");
         Click(735, 240);
@@ -275,7 +275,7 @@ public class GameplayTests : SceneTest
     }
 
     [Fact]
-    public void G10_CamerasFollowAndLookAtTheirTarget()
+    public void CamerasFollowAndLookAtTheirTarget()
     {
         Load("GreenMeadowsScene");
         var camera = Find("Main Camera").transform;

@@ -8,7 +8,7 @@ public class MainMenuTests : SceneTest
     static void Courses() { Load("main_menu", 2); Play(); Click(400, 790); }
 
     [Fact]
-    public void M1_SplashThenPlayScreenWithMusicAndBanner()
+    public void SplashThenPlayScreenWithMusicAndBanner()
     {
         Load("main_menu");
         Assert.True(Drawn("texture splash"));
@@ -20,7 +20,7 @@ public class MainMenuTests : SceneTest
     }
 
     [Fact]
-    public void M1_ComingBackFromAGameSkipsTheSplash()
+    public void ComingBackFromAGameSkipsTheSplash()
     {
         gm_Controller.splash = true;
         Load("main_menu");
@@ -29,7 +29,7 @@ public class MainMenuTests : SceneTest
     }
 
     [Fact]
-    public void M2_MusicAndSoundButtonsFlipTheirKeys()
+    public void MusicAndSoundButtonsFlipTheirKeys()
     {
         Load("main_menu", 2);
         Click(678, 1019);
@@ -47,7 +47,7 @@ public class MainMenuTests : SceneTest
     }
 
     [Fact]
-    public void M3_HelpAndBack()
+    public void HelpAndBack()
     {
         Load("main_menu", 2);
         Click(678, 1144);
@@ -57,7 +57,7 @@ public class MainMenuTests : SceneTest
     }
 
     [Fact]
-    public void M4_FirstCourseLoadsAndLockedOnesShowTheirPanels()
+    public void FirstCourseLoadsAndLockedOnesShowTheirPanels()
     {
         Courses();
         Click(400, 736);
@@ -85,7 +85,7 @@ public class MainMenuTests : SceneTest
     }
 
     [Fact]
-    public void M5_ModeScreen()
+    public void ModeScreen()
     {
         Global.mode = 1;
         Load("main_menu", 2);
@@ -104,7 +104,7 @@ public class MainMenuTests : SceneTest
     }
 
     [Fact]
-    public void M6_EscapeStepsBackAndQuits()
+    public void EscapeStepsBackAndQuits()
     {
         Load("main_menu", 2);
         Click(678, 1144);
@@ -120,7 +120,7 @@ public class MainMenuTests : SceneTest
     }
 
     [Fact]
-    public void M7_StorePageAndTurningCamera()
+    public void StorePageAndTurningCamera()
     {
         Load("main_menu", 2);
         var camera = Find("Main Camera").transform;

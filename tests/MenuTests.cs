@@ -11,7 +11,7 @@ public class MenuTests : SceneTest
     static menu Menu => Get<menu>("Main Camera");
 
     [Fact]
-    public void C1_StartRestoresSavedChoices()
+    public void StartRestoresSavedChoices()
     {
         PlayerPrefs.SetInt("stik", 2);
         PlayerPrefs.SetInt("banda", 1);
@@ -40,7 +40,7 @@ public class MenuTests : SceneTest
     }
 
     [Fact]
-    public void C2_MainScreenButtonsAndHelpScrolling()
+    public void MainScreenButtonsAndHelpScrolling()
     {
         Load("menu");
         Click(705, 70);
@@ -72,7 +72,7 @@ public class MenuTests : SceneTest
     }
 
     [Fact]
-    public void C3_PlayWalksTheStepsWithNext()
+    public void PlayWalksTheStepsWithNext()
     {
         Load("menu");
         Play();
@@ -129,7 +129,7 @@ public class MenuTests : SceneTest
     }
 
     [Fact]
-    public void C4_NameSavesAndLoadsTheCourse()
+    public void NameSavesAndLoadsTheCourse()
     {
         Load("menu");
         var m = Menu;
@@ -165,7 +165,7 @@ public class MenuTests : SceneTest
     }
 
     [Fact]
-    public void C5_AfterTheFirstPlayTabsAndShortcutWork()
+    public void AfterTheFirstPlayTabsAndShortcutWork()
     {
         PlayerPrefs.SetString("course", "par5");
         PlayerPrefs.SetString("name", "Bob");
@@ -183,7 +183,7 @@ public class MenuTests : SceneTest
     }
 
     [Fact]
-    public void C6_BackAndEscapeStepBackAndQuit()
+    public void BackAndEscapeStepBackAndQuit()
     {
         PlayerPrefs.SetInt("first_play", 1);
         Load("menu");
